@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 
 using iTextSharp;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.parser;
 
 using Microsoft.Office.Interop.Excel;
 
@@ -39,16 +38,16 @@ namespace pdf_to_excel
                                   "(\\[\\d+\\])";
 
         /// <summary>
-        /// Captures "=value" up to the carriage return that extractPdfFields leaves on each entry;
-        /// ".+" needs at least one character after "=".
+        /// Captures "=value" to the end of the entry, including the carriage return that
+        /// extractPdfFields leaves on each entry but the last; the value may be empty.
         /// </summary>
-        string fieldTextPrefix = "=.+\\r";
+        string fieldTextPrefix = "=.*";
 
         /// <summary>
-        /// Strips the "=" and the carriage return from a captured value, which also removes any "="
-        /// inside the value itself.
+        /// Strips the leading "=" and the carriage return from a captured value, so any "=" inside
+        /// the value itself stays.
         /// </summary>
-        string replaceFieldChars = "=|\\r";
+        string replaceFieldChars = "^=|\\r";
 
 
         Regex nameFieldRegex;
@@ -94,7 +93,7 @@ namespace pdf_to_excel
         const string TERMS_OF_SERVICE = "By using this application, the user acknowledges that "
                                       + "no warranties have been given, either written or implied, "
                                       + "regarding the any facet of this software and the user accepts it "
-                                      + "\"as is\".  While every effort has been made to ensure"
+                                      + "\"as is\".  While every effort has been made to ensure "
                                       + "stability and security, neither can be guaranteed and the "
                                       + "user shall not hold the developer or distributor (selrovel) "
                                       + "responsible for any consequences of use.\n\n"
@@ -261,9 +260,9 @@ namespace pdf_to_excel
                 {
                     if (File.Exists(files[i]))
                     {
-                        // Only an exact lower-case ".pdf" extension is accepted, and folders are
+                        // The ".pdf" extension is compared regardless of case, and folders are
                         // skipped. A file dropped twice is listed and extracted twice.
-                        if (System.IO.Path.GetExtension(files[i]) == ".pdf")
+                        if (string.Equals(System.IO.Path.GetExtension(files[i]), ".pdf", StringComparison.OrdinalIgnoreCase))
                         {
                             this.filePathList.Add(files[i]); 
                             ExtractionList.Text += ">>> " + files[i] + Environment.NewLine;
@@ -329,8 +328,7 @@ namespace pdf_to_excel
             IDictionary<string, AcroFields.Item> thisItemCollection = thisFieldTable.Fields;
             string[] tempFields = thisFieldTable.Fields.Keys.ToArray<string>();
             // Builds "name=value" lines joined by "\r\n". Splitting on '\n' alone leaves a
-            // trailing "\r" on every entry but the last, and fieldTextRegex relies on that "\r" to
-            // find where a value ends.
+            // trailing "\r" on every entry but the last, which fieldTextReplace strips.
             string tempKeys = string.Join("\r\n", (from x in thisItemCollection
                                                    select (x.Key + "="
                                                        + thisFieldTable.GetField(x.Key))).ToArray<string>());
@@ -366,7 +364,7 @@ namespace pdf_to_excel
                     nameField = tempFields[i];
                 }
 
-                // An entry without a "=value\r" match is cleaned as a whole.
+                // An entry without a "=value" match is cleaned as a whole.
                 if (tempFieldReg.Count == 1)
                 {
                     foreach (Match m in tempFieldReg)
@@ -559,30 +557,7 @@ namespace pdf_to_excel
 
                 string sourceContent = string.Empty;
 
-                // This is a relative path, so it resolves against the current directory like the
-                // temp files. It remembers the last save folder, which is used only if that folder
-                // still exists.
-                if (File.Exists("working_directory.log"))
-                {
-                    string altPath = File.ReadAllText("working_directory.log");
-
-                    if (Directory.Exists(altPath))
-                        this.pdfSaveDialog.InitialDirectory = altPath;
-                }
-
-                if (pdfSaveDialog.ShowDialog() == DialogResult.OK)
-                {
-                    this.targetFile = this.pdfSaveDialog.FileName;
-
-                    string strPath = System.IO.Path.GetDirectoryName(this.targetFile);
-
-                    // Written only after a save location is confirmed.
-                    File.WriteAllText("working_directory.log", strPath);
-                }
-                else
-                {
-                    this.targetFile = string.Empty;
-                }
+                chooseTargetFile(".csv");
 
                 // Temp files are read and deleted whether or not a target was chosen, so a
                 // cancelled save discards this run's data. Each table gets an extra blank line,
@@ -595,30 +570,7 @@ namespace pdf_to_excel
                     File.Delete(tempFileHolder[i]);
                 }
 
-                string resultMsg = string.Empty;
-
-                if (this.targetFile != string.Empty)
-                {
-                    try
-                    {
-                        File.WriteAllText(targetFile, sourceContent);
-                        resultMsg = "Extraction successful for all files: \n";
-
-                        // Lists every dropped file, since reaching here means no write failed.
-                        foreach (string extractedFiles in this.filePathList)
-                        {
-                            resultMsg += extractedFiles + Environment.NewLine;
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        resultMsg = "A file error occurred while writing the .csv file.";
-                    }
-                }
-                else
-                    resultMsg = "File save was cancelled";
-
-                MessageBox.Show(resultMsg);
+                writeTargetFile(delegate { File.WriteAllText(targetFile, sourceContent); }, ".csv");
                 
             }
             else
@@ -633,6 +585,156 @@ namespace pdf_to_excel
                 }
             }
 
+        }
+
+        /// <summary>
+        /// Asks for the save target with the filter of the chosen export, and sets targetFile to
+        /// it, or to string.Empty when the save is cancelled.
+        /// </summary>
+        private void chooseTargetFile(string extension)
+        {
+            this.pdfSaveDialog.Filter = this.targetFilter;
+            this.pdfSaveDialog.DefaultExt = extension;
+
+            // This is a relative path, so it resolves against the current directory like the
+            // temp files. It remembers the last save folder, which is used only if that folder
+            // still exists.
+            if (File.Exists("working_directory.log"))
+            {
+                string altPath = File.ReadAllText("working_directory.log");
+
+                if (Directory.Exists(altPath))
+                    this.pdfSaveDialog.InitialDirectory = altPath;
+            }
+
+            if (pdfSaveDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.targetFile = this.pdfSaveDialog.FileName;
+
+                string strPath = System.IO.Path.GetDirectoryName(this.targetFile);
+
+                // Written only after a save location is confirmed.
+                File.WriteAllText("working_directory.log", strPath);
+            }
+            else
+            {
+                this.targetFile = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Writes the result with writeTarget unless the save was cancelled, and reports the
+        /// outcome.
+        /// </summary>
+        private void writeTargetFile(Action writeTarget, string extension)
+        {
+            string resultMsg = string.Empty;
+
+            if (this.targetFile != string.Empty)
+            {
+                try
+                {
+                    writeTarget();
+                    resultMsg = "Extraction successful for all files: \n";
+
+                    // Lists every dropped file, since reaching here means no write failed.
+                    foreach (string extractedFiles in this.filePathList)
+                    {
+                        resultMsg += extractedFiles + Environment.NewLine;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    resultMsg = "A file error occurred while writing the " + extension + " file.";
+                }
+            }
+            else
+                resultMsg = "File save was cancelled";
+
+            MessageBox.Show(resultMsg);
+        }
+
+        /// <summary>
+        /// Groups the dropped PDFs by field list with the rule of parseToCsv, one row per PDF, and
+        /// writes the tables one after another on one Excel sheet as the .csv result lays them
+        /// out: header row, data rows, empty row.
+        /// </summary>
+        private void parseToXls()
+        {
+            AcroFields thisFieldTable;
+
+            String[] keys;
+            String[] fields;
+
+            // Each table holds its header first, then one row per PDF.
+            List<List<string[]>> tableList = new List<List<string[]>>();
+
+            string[] tempArr = filePathList.ToArray();
+
+            for (int i = 0; i < filePathList.Count; ++i)
+            {
+                activeReader = new PdfReader(tempArr[i]);
+                thisFieldTable = activeReader.AcroFields;
+                extractPdfFields(thisFieldTable, out keys, out fields);
+                activeReader.Close();
+
+                saveMode = save_mode.NEW;
+
+                // Tables are tried in creation order and the first header that agrees with every
+                // key wins. A PDF with more fields than the header has columns is a mismatch.
+                foreach (List<string[]> table in tableList)
+                {
+                    bool mismatch = keys.Length > table[0].Length;
+
+                    for (int k = 0; k < keys.Length && !mismatch; ++k)
+                        mismatch = table[0][k] != keys[k];
+
+                    if (!mismatch)
+                    {
+                        table.Add(fields);
+                        saveMode = save_mode.APPEND;
+                        break;
+                    }
+                }
+
+                if (saveMode == save_mode.NEW)
+                    tableList.Add(new List<string[]> { keys, fields });
+            }
+
+            try
+            {
+                excelApp = new Microsoft.Office.Interop.Excel.Application();
+                workbooksAnchor = excelApp.Workbooks;
+                thisWorkbook = workbooksAnchor.Add();
+                thisWorksheet = (Worksheet)thisWorkbook.ActiveSheet;
+
+                int row = 1;
+
+                foreach (List<string[]> table in tableList)
+                {
+                    foreach (string[] line in table)
+                    {
+                        for (int col = 0; col < line.Length; ++col)
+                            thisWorksheet.Cells[row, col + 1] = line[col];
+
+                        ++row;
+                    }
+
+                    // an empty row after each table, as in the .csv result
+                    ++row;
+                }
+
+                chooseTargetFile(".xlsx");
+                writeTargetFile(delegate { thisWorkbook.SaveAs(targetFile); }, ".xlsx");
+            }
+            finally
+            {
+                // The workbook is closed unsaved, so Quit does not ask about it after a cancel.
+                if (thisWorkbook != null)
+                    thisWorkbook.Close(false);
+
+                cleanExcelArtifacts();
+            }
         }
 
         private void FormularioLink_Click(object sender, EventArgs e)
