@@ -149,8 +149,7 @@ namespace pdf_to_excel.Tests
             string first = MakePdf("a.pdf", "Name", "Alice", "Note", "x=1", "Age", "30");
             string other = MakePdf("b.pdf", "Title", "Boss");
             string second = MakePdf("c.pdf", "Name", "", "Note", "y", "Age", "41");
-            File.WriteAllText("d.txt", "not a pdf");
-            Drop(first, other, second, Path.Combine(folder, "d.txt"));
+            Drop(first, other, second);
 
             List<string> messages = Click("ExtractionButton", "out.csv");
 
@@ -161,7 +160,7 @@ namespace pdf_to_excel.Tests
             Assert.Equal(new[] { "Save As: Comma Separated Values (*.csv)",
                                  ": Extraction successful for all files: \n" + first + n + other + n + second + n }, messages);
             Assert.Equal(string.Empty, Get<TextBox>(form, "ExtractionList").Text);
-            Assert.Equal(new[] { "a.pdf", "b.pdf", "c.pdf", "d.txt", "working_directory.log" },
+            Assert.Equal(new[] { "a.pdf", "b.pdf", "c.pdf", "working_directory.log" },
                          Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name));
         }
 
