@@ -38,16 +38,16 @@ namespace pdf_to_excel
                                   "(\\[\\d+\\])";
 
         /// <summary>
-        /// Captures "=value" to the end of the entry, including the carriage return that
-        /// extractPdfFields leaves on each entry but the last; the value may be empty.
+        /// Captures "=value" to the end of the entry, line breaks included; the value may be
+        /// empty.
         /// </summary>
-        string fieldTextPrefix = "=.*";
+        string fieldTextPrefix = "(?s)=.*";
 
         /// <summary>
-        /// Strips the leading "=" and the carriage return from a captured value, so any "=" inside
-        /// the value itself stays.
+        /// Strips the leading "=" from a captured value, so any "=" or line break inside the value
+        /// itself stays.
         /// </summary>
-        string replaceFieldChars = "^=|\\r";
+        string replaceFieldChars = "^=";
 
 
         Regex nameFieldRegex;
@@ -176,6 +176,9 @@ namespace pdf_to_excel
             // An existing file is replaced without asking, since the result is written with
             // File.WriteAllText.
             pdfSaveDialog.OverwritePrompt = false;
+            // The dialog puts the current directory back, where the temp files and
+            // working_directory.log are kept.
+            pdfSaveDialog.RestoreDirectory = true;
             // This later assignment is the extension added when none is typed, and it replaces the
             // ".xlsx" set above.
             pdfSaveDialog.DefaultExt = ".csv";
@@ -327,13 +330,10 @@ namespace pdf_to_excel
 
             IDictionary<string, AcroFields.Item> thisItemCollection = thisFieldTable.Fields;
             string[] tempFields = thisFieldTable.Fields.Keys.ToArray<string>();
-            // Builds "name=value" lines joined by "\r\n". Splitting on '\n' alone leaves a
-            // trailing "\r" on every entry but the last, which fieldTextReplace strips.
-            string tempKeys = string.Join("\r\n", (from x in thisItemCollection
-                                                   select (x.Key + "="
-                                                       + thisFieldTable.GetField(x.Key))).ToArray<string>());
-
-            string[] tempEntries = tempKeys.Split('\n');
+            // Builds one "name=value" entry per field, so a value with line breaks stays whole.
+            string[] tempEntries = (from x in thisItemCollection
+                                    select (x.Key + "="
+                                        + thisFieldTable.GetField(x.Key))).ToArray<string>();
 
             keys = new string[tempFields.Length];
             fields = new string[tempEntries.Length];
@@ -419,6 +419,7 @@ namespace pdf_to_excel
                 activeReader = new PdfReader(tempArr[i]);
                 thisFieldTable = activeReader.AcroFields;
                 extractPdfFields(thisFieldTable, out keys, out fields);
+                activeReader.Close();
 
                 // Every PDF starts as a new table, and APPEND is set only when an existing header
                 // matches.
@@ -499,13 +500,11 @@ namespace pdf_to_excel
                 }
 
                 // prepare to save into csv format
-                keys[0] = '\"' + keys[0];
-                fields[0] = '\"' + fields[0];
-
-                // An opening quote on the first item, "\",\"" between items and a closing quote
-                // wrap every value, so keys {"A","B"} become "A","B".
-                string opKeys = string.Join("\",\"", keys) + '\"';
-                string opFields = string.Join("\",\"", fields) + '\"';
+                // An opening quote, "\",\"" between items and a closing quote wrap every value,
+                // so keys {"A","B"} become "A","B" and a PDF without fields gives "". A quote
+                // inside a value is doubled.
+                string opKeys = '\"' + string.Join("\",\"", keys) + '\"';
+                string opFields = '\"' + string.Join("\",\"", fields.Select(field => field.Replace("\"", "\"\""))) + '\"';
 
                 string opString = opKeys + Environment.NewLine + opFields + Environment.NewLine;
 
@@ -541,7 +540,6 @@ namespace pdf_to_excel
                     }
                 }
 
-                activeReader.Close();
                 // step 2 for every file, match csv fields in last created files
                 // step 3 create new csv if necessary
 

@@ -146,21 +146,23 @@ namespace pdf_to_excel.Tests
         {
             string saved = Directory.CreateDirectory(Path.Combine(folder, "saved")).FullName;
             File.WriteAllText("working_directory.log", saved);
+            string blank = MakePdf("0.pdf");
             string first = MakePdf("a.pdf", "Name", "Alice", "Note", "x=1", "Age", "30");
-            string other = MakePdf("b.pdf", "Title", "Boss");
+            string other = MakePdf("b.pdf", "Title", "The \"Boss\"\nof all");
             string second = MakePdf("c.pdf", "Name", "", "Note", "y", "Age", "41");
-            Drop(first, other, second);
+            Drop(blank, first, other, second);
 
             List<string> messages = Click("ExtractionButton", "out.csv");
 
             string n = Environment.NewLine;
-            Assert.Equal("\"Name\",\"Note\",\"Age\"" + n + "\"Alice\",\"x=1\",\"30\"" + n + "\"\",\"y\",\"41\"" + n + n
-                         + "\"Title\"" + n + "\"Boss\"" + n + n,
+            Assert.Equal("\"\"" + n + "\"\"" + n + n
+                         + "\"Name\",\"Note\",\"Age\"" + n + "\"Alice\",\"x=1\",\"30\"" + n + "\"\",\"y\",\"41\"" + n + n
+                         + "\"Title\"" + n + "\"The \"\"Boss\"\"\nof all\"" + n + n,
                          File.ReadAllText(Path.Combine(saved, "out.csv")));
             Assert.Equal(new[] { "Save As: Comma Separated Values (*.csv)",
-                                 ": Extraction successful for all files: \n" + first + n + other + n + second + n }, messages);
+                                 ": Extraction successful for all files: \n" + blank + n + first + n + other + n + second + n }, messages);
             Assert.Equal(string.Empty, Get<TextBox>(form, "ExtractionList").Text);
-            Assert.Equal(new[] { "a.pdf", "b.pdf", "c.pdf", "working_directory.log" },
+            Assert.Equal(new[] { "0.pdf", "a.pdf", "b.pdf", "c.pdf", "working_directory.log" },
                          Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name));
         }
 
@@ -204,6 +206,7 @@ namespace pdf_to_excel.Tests
                 Document document = new Document();
                 PdfWriter writer = PdfWriter.GetInstance(document, stream);
                 document.Open();
+                document.Add(new Paragraph(fileName));
                 for (int i = 0; i < namesAndValues.Length; i += 2)
                 {
                     TextField field = new TextField(writer, new iTextSharp.text.Rectangle(50, 700 - 15 * i, 300, 720 - 15 * i), namesAndValues[i]);
