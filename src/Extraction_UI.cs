@@ -79,8 +79,8 @@ namespace pdf_to_excel
         // path strings
         string currentWorkingDirectory;  // src PDF directory
         /// <summary>
-        /// Empty means no save target was chosen, and parseToCsv tests for string.Empty to report a
-        /// cancelled save.
+        /// Empty means no save target was chosen, and writeTargetFile tests for string.Empty to
+        /// report a cancelled save.
         /// </summary>
         string targetFile;              // file created by this process
 
@@ -402,9 +402,8 @@ namespace pdf_to_excel
             String[] keys;
             String[] fields;
 
-            // Despite its name, this is true when a header did not match. It stays false only when
-            // some table's header agreed with every key.
-            bool matchWasFound = false;
+            // Stays false only when some table's header agreed with every key.
+            bool mismatchFound = false;
             bool generationFailed = false;
 
             int tempCtr = 1;
@@ -452,7 +451,7 @@ namespace pdf_to_excel
                         // trailing "\r" written with it, which are stripped before comparing.
                         string[] fileFields = fileLines[0].Split(',');
 
-                        matchWasFound = false;
+                        mismatchFound = false;
 
                         for(int k = 0; k < keys.Length; ++k)
                         {
@@ -460,7 +459,7 @@ namespace pdf_to_excel
                             // mismatch, which also keeps k inside fileFields.
                             if (k >= fileFields.Length)
                             {
-                                matchWasFound = true;
+                                mismatchFound = true;
                                 break;
                             }
 
@@ -469,13 +468,13 @@ namespace pdf_to_excel
 
                             if(fileFields[k] != keys[k])
                             {
-                                matchWasFound = true;
+                                mismatchFound = true;
                                 break;
                             }
 
                         }
                         // if one field fails, go to next csv file
-                        if (!matchWasFound)
+                        if (!mismatchFound)
                         {
                             // append if match found
                             newTempName = csArray[j];
@@ -487,7 +486,7 @@ namespace pdf_to_excel
                 }
 
                 // if last file fails, create a new file entry in csv list
-                if (matchWasFound)
+                if (mismatchFound)
                 {
                     // Reached when the last table tried did not match, so this PDF starts the next
                     // numbered table.
@@ -636,9 +635,9 @@ namespace pdf_to_excel
                     resultMsg = "Extraction successful for all files: \n";
 
                     // Lists every dropped file, since reaching here means no write failed.
-                    foreach (string extractedFiles in this.filePathList)
+                    foreach (string extractedFile in this.filePathList)
                     {
-                        resultMsg += extractedFiles + Environment.NewLine;
+                        resultMsg += extractedFile + Environment.NewLine;
                     }
                 }
                 catch (Exception ex)
