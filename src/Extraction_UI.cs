@@ -411,11 +411,9 @@ namespace pdf_to_excel
             List<string> csvList = new List<string>();
 
 
-            string[] tempArr = filePathList.ToArray();
-
             for (int i = 0; i < filePathList.Count; ++i)
             {
-                activeReader = new PdfReader(tempArr[i]);
+                activeReader = new PdfReader(filePathList[i]);
                 thisFieldTable = activeReader.AcroFields;
                 extractPdfFields(thisFieldTable, out keys, out fields);
                 activeReader.Close();
@@ -436,13 +434,11 @@ namespace pdf_to_excel
                 else
                 {
                     // go to file list
-                    string[] csArray = csvList.ToArray();
-
                     // Tables are tried in creation order and the first matching header wins.
-                    for (int j = 0; j < csArray.Length; ++j)
+                    for (int j = 0; j < csvList.Count; ++j)
                     {
                         // get entries of each file
-                        string fileContent = File.ReadAllText(csArray[j]);
+                        string fileContent = File.ReadAllText(csvList[j]);
                        
                         // match entries
                         string[] fileLines = fileContent.Split('\n');
@@ -477,7 +473,7 @@ namespace pdf_to_excel
                         if (!mismatchFound)
                         {
                             // append if match found
-                            newTempName = csArray[j];
+                            newTempName = csvList[j];
                             saveMode = save_mode.APPEND;
 
                             break;
@@ -547,7 +543,6 @@ namespace pdf_to_excel
             }
 
              // combine temporary file into one .csv for the end result file
-            string[] tempFileHolder = csvList.ToArray();
 
             if (!generationFailed)
             {
@@ -559,12 +554,12 @@ namespace pdf_to_excel
                 // Temp files are read and deleted whether or not a target was chosen, so a
                 // cancelled save discards this run's data. Each table gets an extra blank line,
                 // e.g. two tables give header, rows, blank, header, rows, blank.
-                for (int i = 0; i < tempFileHolder.Length; ++i)
+                for (int i = 0; i < csvList.Count; ++i)
                 {
                     // courtesy line break
-                    sourceContent += File.ReadAllText(tempFileHolder[i]) + Environment.NewLine;
+                    sourceContent += File.ReadAllText(csvList[i]) + Environment.NewLine;
 
-                    File.Delete(tempFileHolder[i]);
+                    File.Delete(csvList[i]);
                 }
 
                 writeTargetFile(delegate { File.WriteAllText(targetFile, sourceContent); }, ".csv");
@@ -574,10 +569,10 @@ namespace pdf_to_excel
             {
                 // if there is an error detected, release all file handles and
                 // delete any potential tempfiles, then display appropriate error messages
-                for (int i = 0; i < tempFileHolder.Length; ++i)
+                for (int i = 0; i < csvList.Count; ++i)
                 {
                     // Partial tables are discarded and nothing is written to a target file.
-                    File.Delete(tempFileHolder[i]);
+                    File.Delete(csvList[i]);
                     MessageBox.Show("An error occurred and not all files could be extracted");
                 }
             }
@@ -666,11 +661,9 @@ namespace pdf_to_excel
             // Each table holds its header first, then one row per PDF.
             List<List<string[]>> tableList = new List<List<string[]>>();
 
-            string[] tempArr = filePathList.ToArray();
-
             for (int i = 0; i < filePathList.Count; ++i)
             {
-                activeReader = new PdfReader(tempArr[i]);
+                activeReader = new PdfReader(filePathList[i]);
                 thisFieldTable = activeReader.AcroFields;
                 extractPdfFields(thisFieldTable, out keys, out fields);
                 activeReader.Close();
