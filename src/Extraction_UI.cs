@@ -543,7 +543,6 @@ namespace pdf_to_excel
             }
 
              // combine temporary file into one .csv for the end result file
-
             if (!generationFailed)
             {
 
